@@ -352,10 +352,10 @@ namespace DataGridOps
 						DataGridColumnStyle dgcs=tableStyle.GridColumnStyles[hitTestInfo.Column];
 						dcStyle=tableStyle.GridColumnStyles[hitTestInfo.Column];
 						lastColIndex=tableStyle.GridColumnStyles.IndexOf(dgcs);
+						// Swaps the pressed and released header positions; releasing on the pressed
+						// header swaps a column with itself and leaves the order unchanged.
+						ReshuffleColumns(firstColIndex,lastColIndex,"Customers",dataGrid1);
 					}
-					// Swaps the pressed and released header positions; releasing on the pressed
-					// header swaps a column with itself and leaves the order unchanged.
-					ReshuffleColumns(firstColIndex,lastColIndex,"Customers",dataGrid1);
 					this.Cursor=Cursors.Default;
 				}
 			}
@@ -411,7 +411,7 @@ namespace DataGridOps
 		private void SearchMenu_Click(object sender, System.EventArgs e)
 		{
 			SearchForm mySearchForm=new SearchForm();
-			mySearchForm.Show();
+			mySearchForm.Show(this);
 			dtView.RowFilter="ContactTitle = 'Owner'";
 			dataGrid1.Refresh();
 		}
@@ -421,6 +421,11 @@ namespace DataGridOps
 			this.dtGridSearch =fullSearch;
 			this.keyWord=word;
 			MessageBox.Show(keyWord.ToString());
+			if (dtGridSearch)
+				dtView.RowFilter=BuildSearchString(keyWord);
+			else
+				dtView.RowFilter=dataGrid1.TableStyles["Customers"].GridColumnStyles[dataGrid1.CurrentCell.ColumnNumber].MappingName+" = '"+keyWord.Replace("'","''")+"'";
+			dataGrid1.Refresh();
 		}
 
 		private string BuildSearchString(string word)
@@ -430,8 +435,9 @@ namespace DataGridOps
 			{
 				foreach (DataColumn dc in ds.Tables[0].Columns)
 				{
-					mySearchString+=dc.ColumnName+"'"+word+"'";
-					mySearchString +=" AND ";
+					if (mySearchString!=null)
+						mySearchString +=" OR ";
+					mySearchString+=dc.ColumnName+" = '"+word.Replace("'","''")+"'";
 				}
 			}
 			catch(Exception e)
@@ -443,8 +449,10 @@ namespace DataGridOps
 
 		private void LoadAddDataMenu_Click(object sender, System.EventArgs e)
 		{
-			// An empty filter shows every loaded row again; the current sort stays.
+			// An empty filter on the loaded table's view shows every loaded row again; its sort stays.
+			dtView=ds.Tables[0].DefaultView;
 			dtView.RowFilter = string.Empty;
+			dataGrid1.DataSource=dtView;
 			dataGrid1.Refresh();
 		}
 
@@ -485,9 +493,10 @@ namespace DataGridOps
 						adapter.SelectCommand.Parameters.AddWithValue("@value",findTextBox.Text);
 						DataSet tmp=new DataSet("Customers");
 						adapter.Fill(tmp,"Customers");
-						// The grid is rebound to this result, while ds and dtView still hold the
-						// table loaded at startup.
-						dataGrid1.DataSource=tmp.Tables[0].DefaultView;
+						// The grid and dtView move to this result, while ds keeps the table loaded
+						// at startup.
+						dtView=tmp.Tables[0].DefaultView;
+						dataGrid1.DataSource=dtView;
 						if (conn.State==ConnectionState.Open)
 							conn.Close();
 				   }

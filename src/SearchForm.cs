@@ -156,7 +156,7 @@ namespace DataGridOps
 		/// </summary>
 		private void SearchNowBtn_Click(object sender, System.EventArgs e)
 		{
-			Form1 myObj=new Form1();
+			Form1 myObj=(Form1)this.Owner;
 			bool fullSearch=true;
 			if (this.keywordTextBox.Text.Equals(string.Empty))
 			{
