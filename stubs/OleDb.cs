@@ -52,14 +52,17 @@ namespace System.Data.OleDb
 
 	public class OleDbDataAdapter
 	{
-		private OleDbCommand selectCommand;
+		private SqliteCommand selectCommand;
 
 		public OleDbDataAdapter(string sql,OleDbConnection conn)
 		{
-			selectCommand=new OleDbCommand(new SqliteCommand(sql,conn.connection));
+			selectCommand=new SqliteCommand(sql,conn.connection);
 		}
 
-		public OleDbCommand SelectCommand
+		/// <summary>
+		/// Like OLE DB, Mono.Data.Sqlite binds each ? by position, whatever name a parameter has.
+		/// </summary>
+		public SqliteCommand SelectCommand
 		{
 			get { return selectCommand; }
 		}
@@ -69,45 +72,7 @@ namespace System.Data.OleDb
 		/// </summary>
 		public int Fill(DataSet dataSet,string srcTable)
 		{
-			return new SqliteDataAdapter(selectCommand.command).Fill(dataSet,srcTable);
-		}
-	}
-
-	public class OleDbCommand
-	{
-		internal SqliteCommand command;
-		private OleDbParameterCollection parameters;
-
-		internal OleDbCommand(SqliteCommand command)
-		{
-			this.command=command;
-			parameters=new OleDbParameterCollection(command.Parameters);
-		}
-
-		public OleDbParameterCollection Parameters
-		{
-			get { return parameters; }
-		}
-	}
-
-	public class OleDbParameterCollection
-	{
-		private SqliteParameterCollection parameters;
-
-		internal OleDbParameterCollection(SqliteParameterCollection parameters)
-		{
-			this.parameters=parameters;
-		}
-
-		/// <summary>
-		/// OLE DB binds each ? by position and ignores the name, so the value is added unnamed.
-		/// </summary>
-		public SqliteParameter AddWithValue(string parameterName,object value)
-		{
-			SqliteParameter parameter=new SqliteParameter();
-			parameter.Value=value;
-			parameters.Add(parameter);
-			return parameter;
+			return new SqliteDataAdapter(selectCommand).Fill(dataSet,srcTable);
 		}
 	}
 }
