@@ -38,7 +38,7 @@ namespace DataGridOps
 		/// Mapping name and style of the header most recently clicked; the header menu items act on
 		/// them.
 		/// </summary>
-		private string colHeadName=null;
+		private string colHeadName=string.Empty;
 		private DataGridColumnStyle dcStyle=null;
         public DataView dtView=null;
         private OleDbDataAdapter adapter=null;
@@ -356,7 +356,10 @@ namespace DataGridOps
 						// header swaps a column with itself and leaves the order unchanged.
 						ReshuffleColumns(firstColIndex,lastColIndex,"Customers",dataGrid1);
 					}
+					// The hand cursor loaded on the press is released once the default one is back.
+					Cursor handCursor=this.Cursor;
 					this.Cursor=Cursors.Default;
+					handCursor.Dispose();
 				}
 			}
 			// Cleared on every release so a later click starts no swap unless a header was pressed

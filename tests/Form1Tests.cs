@@ -145,6 +145,16 @@ namespace DataGridOps.Tests
 		public void SortMenusOrderRowsByTheClickedHeader()
 		{
 			string[] ascending={"Berlin","Bern","London","London","Lulea","Mexico D.F.","Mexico D.F.","Tsawassen"};
+			// A left press on a header leaves the header menu on the grid but picks no header for it,
+			// so the menu opened on the empty area below the rows sorts and finds nothing.
+			Point header=At(DataGrid.HitTestType.ColumnHeader,5);
+			Mouse(MouseButtons.Left,header,header);
+			Point empty=At(DataGrid.HitTestType.None,-1);
+			Mouse(MouseButtons.Right,empty,empty);
+			Assert.Same(Field<ContextMenu>(form,"columnHeadMenu"),grid.ContextMenu);
+			Click("SortDescMenu");
+			Click("FindMenu");
+			Assert.Equal(8,Shown("City").Length);
 			RightClickHeader(5);
 			Click("SortAscMenu");
 			Assert.Equal(ascending,Shown("City"));
