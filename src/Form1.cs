@@ -24,7 +24,7 @@ namespace DataGridOps
 		private System.Windows.Forms.ContextMenu gridMenu;
 		private System.Windows.Forms.MenuItem GridInfoMenu;
 		private System.Windows.Forms.MenuItem SearchMenu;
-		private System.Windows.Forms.MenuItem LoadAddDataMenu;
+		private System.Windows.Forms.MenuItem LoadAllDataMenu;
 		private System.Windows.Forms.ImageList imageList1;
 		private System.Windows.Forms.TextBox findTextBox;
 		private System.Windows.Forms.Label label3;
@@ -84,7 +84,7 @@ namespace DataGridOps
 			this.gridMenu = new System.Windows.Forms.ContextMenu();
 			this.GridInfoMenu = new System.Windows.Forms.MenuItem();
 			this.SearchMenu = new System.Windows.Forms.MenuItem();
-			this.LoadAddDataMenu = new System.Windows.Forms.MenuItem();
+			this.LoadAllDataMenu = new System.Windows.Forms.MenuItem();
 			this.imageList1 = new System.Windows.Forms.ImageList(this.components);
 			this.findTextBox = new System.Windows.Forms.TextBox();
 			this.label3 = new System.Windows.Forms.Label();
@@ -162,7 +162,7 @@ namespace DataGridOps
 			this.gridMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																					 this.GridInfoMenu,
 																					 this.SearchMenu,
-																					 this.LoadAddDataMenu});
+																					 this.LoadAllDataMenu});
 			// 
 			// GridInfoMenu
 			// 
@@ -176,11 +176,11 @@ namespace DataGridOps
 			this.SearchMenu.Text = "Search";
 			this.SearchMenu.Click += new System.EventHandler(this.SearchMenu_Click);
 			// 
-			// LoadAddDataMenu
+			// LoadAllDataMenu
 			// 
-			this.LoadAddDataMenu.Index = 2;
-			this.LoadAddDataMenu.Text = "Load All Data";
-			this.LoadAddDataMenu.Click += new System.EventHandler(this.LoadAddDataMenu_Click);
+			this.LoadAllDataMenu.Index = 2;
+			this.LoadAllDataMenu.Text = "Load All Data";
+			this.LoadAllDataMenu.Click += new System.EventHandler(this.LoadAllDataMenu_Click);
 			// 
 			// imageList1
 			// 
@@ -450,7 +450,7 @@ namespace DataGridOps
 			return mySearchString;
 		}
 
-		private void LoadAddDataMenu_Click(object sender, System.EventArgs e)
+		private void LoadAllDataMenu_Click(object sender, System.EventArgs e)
 		{
 			// An empty filter on the loaded table's view shows every loaded row again; its sort stays.
 			dtView=ds.Tables[0].DefaultView;

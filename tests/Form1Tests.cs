@@ -198,7 +198,7 @@ namespace DataGridOps.Tests
 			RightClickHeader(0);
 			Click("SortDescMenu");
 			Assert.Equal(new[] {"SEVES","BSBEV","AROUT"},Shown("CustomerID"));
-			Click("LoadAddDataMenu");
+			Click("LoadAllDataMenu");
 			Assert.Equal(8,Shown("CustomerID").Length);
 		}
 
@@ -253,7 +253,7 @@ namespace DataGridOps.Tests
 			Field<TextBox>(form,"findTextBox").Text="London";
 			Click("FindMenu");
 			Assert.Equal(2,Shown("City").Length);
-			Click("LoadAddDataMenu");
+			Click("LoadAllDataMenu");
 			Assert.Equal(new[] {"Tsawassen","Mexico D.F.","Mexico D.F.","Lulea","London","London","Bern","Berlin"},Shown("City"));
 		}
 	}
