@@ -251,7 +251,7 @@ namespace DataGridOps
 			ds=new DataSet("Customers");
 			adapter.Fill(ds,"Customers");
 			//----let's build an in Memory Dataview----
-			dtView=(ds.Tables[0].DefaultView);
+			dtView=ds.Tables[0].DefaultView;
 			//----now bind the dataview to the dataGrid----
 			dataGrid1.DataSource=dtView;
 			//build tableStyle and bind it to the dataSource
@@ -314,7 +314,7 @@ namespace DataGridOps
 					dataGrid1.ContextMenu=columnHeadMenu;
 					// Sort, Remove and Find act on the header recorded here, so it has to be
 					// captured before the menu opens.
-					this.colHeadName=tableStyle.GridColumnStyles[hitTestInfo.Column].MappingName.ToString();
+					this.colHeadName=tableStyle.GridColumnStyles[hitTestInfo.Column].MappingName;
 					dcStyle=tableStyle.GridColumnStyles[hitTestInfo.Column];
 				}
 				else if (hitTestInfo.Type==DataGrid.HitTestType.Cell)
@@ -328,9 +328,8 @@ namespace DataGridOps
 				// working directory.
 				this.Cursor=new Cursor("HandCur.cur");
 				dataGrid1.ContextMenu=columnHeadMenu;
-				DataGridColumnStyle dgcs=tableStyle.GridColumnStyles[hitTestInfo.Column];
 				dcStyle=tableStyle.GridColumnStyles[hitTestInfo.Column];
-				firstColIndex=tableStyle.GridColumnStyles.IndexOf(dgcs);
+				firstColIndex=tableStyle.GridColumnStyles.IndexOf(dcStyle);
 				this.dragDropInAction=true;
 			}
 		}
@@ -349,9 +348,8 @@ namespace DataGridOps
 					if (hitTestInfo.Type==DataGrid.HitTestType.ColumnHeader)
 					{
 						dataGrid1.ContextMenu=columnHeadMenu;
-						DataGridColumnStyle dgcs=tableStyle.GridColumnStyles[hitTestInfo.Column];
 						dcStyle=tableStyle.GridColumnStyles[hitTestInfo.Column];
-						lastColIndex=tableStyle.GridColumnStyles.IndexOf(dgcs);
+						lastColIndex=tableStyle.GridColumnStyles.IndexOf(dcStyle);
 						// Swaps the pressed and released header positions; releasing on the pressed
 						// header swaps a column with itself and leaves the order unchanged.
 						ReshuffleColumns(firstColIndex,lastColIndex,"Customers",dataGrid1);
@@ -423,7 +421,7 @@ namespace DataGridOps
 		{
 			this.dtGridSearch =fullSearch;
 			this.keyWord=word;
-			MessageBox.Show(keyWord.ToString());
+			MessageBox.Show(keyWord);
 			if (dtGridSearch)
 				dtView.RowFilter=BuildSearchString(keyWord);
 			else
