@@ -156,7 +156,7 @@ namespace DataGridOps
 		/// </summary>
 		private void SearchNowBtn_Click(object sender, System.EventArgs e)
 		{
-			Form1 myObj=(Form1)this.Owner;
+			Form1 ownerForm=(Form1)this.Owner;
 			bool fullSearch=true;
 			if (this.keywordTextBox.Text.Equals(string.Empty))
 			{
@@ -170,7 +170,7 @@ namespace DataGridOps
 					fullSearch=false;
 				else
 					fullSearch=true;
-				myObj.SetKeywordSearchParams(fullSearch,this.keywordTextBox.Text);
+				ownerForm.SetKeywordSearchParams(fullSearch,this.keywordTextBox.Text);
 				this.Close();
 			}
 
